@@ -122,6 +122,6 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetSceneByName(string name) => Matches(sLoaded.name, name) ? sLoaded : new Scene();
 
-        public static Scene[] GetAllScenes() => new[] { sLoaded };
+        public static Scene[] GetAllScenes() => sLoaded.name == null ? new Scene[0] : new[] { sLoaded };
     }
 }
