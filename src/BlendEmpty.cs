@@ -13,6 +13,7 @@ public class BlendEmpty : MonoBehaviour
     AndroidJavaClass javaDetector;
     bool mUseAndroid = true;
     BlendCtrl.SceneConfig mSceneConfig = new BlendCtrl.SceneConfig();
+    AssetBundle mAssetBundle;
 
     private void Awake()
     {
@@ -162,12 +163,16 @@ public class BlendEmpty : MonoBehaviour
         Debug.Log("LoadScene:" + bundlePath + "," + sceneName);
 
         Scene[] scenes = SceneManager.GetAllScenes();
+        if (mAssetBundle != null)
+        {
+            mAssetBundle.Unload(false);
+        }
         AssetBundleCreateRequest request = AssetBundle.LoadFromFileAsync(bundlePath);
         // The bundle must finish loading before LoadScene, or a scene that exists only in the
         // bundle cannot be found by name.
         yield return request;
 
-        AssetBundle ab = request.assetBundle;
+        mAssetBundle = request.assetBundle;
 
         scenes = SceneManager.GetAllScenes();
 

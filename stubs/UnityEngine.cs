@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine: only what BlendEmpty, the example and the tests call. AndroidJavaClass
-// prints each static call. An asset bundle file is plain text: the names of its scenes, one a line.
+// Stand-in for the Unity engine: only what BlendEmpty, the example and the tests call (see README.md).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -62,6 +61,8 @@ namespace UnityEngine
 
     public class AssetBundle
     {
+        string[] mScenes;
+
         public static AssetBundleCreateRequest LoadFromFileAsync(string path)
         {
             if (!File.Exists(path))
@@ -69,9 +70,12 @@ namespace UnityEngine
                 Console.Error.WriteLine("Unable to open archive file: " + path);
                 return new AssetBundleCreateRequest();
             }
-            SceneManagement.SceneManager.mBundleScenes.AddRange(File.ReadAllLines(path).Select(l => l.Trim()));
-            return new AssetBundleCreateRequest { assetBundle = new AssetBundle() };
+            var bundle = new AssetBundle { mScenes = File.ReadAllLines(path).Select(l => l.Trim()).ToArray() };
+            SceneManagement.SceneManager.mBundleScenes.AddRange(bundle.mScenes);
+            return new AssetBundleCreateRequest { assetBundle = bundle };
         }
+
+        public void Unload(bool unloadAllLoadedObjects) => SceneManagement.SceneManager.mBundleScenes.RemoveAll(mScenes.Contains);
     }
 
     public class AssetBundleCreateRequest
@@ -96,7 +100,6 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        // By build index, filled by the host.
         public static readonly List<string> buildScenes = new List<string>();
         internal static readonly List<string> mBundleScenes = new List<string>();
         static Scene sLoaded;

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// One class, so that no two tests share the engine's static state at once.
 public class BlendEmptyTests : IDisposable
 {
     readonly StringWriter mOut = new StringWriter();
