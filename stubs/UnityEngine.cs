@@ -61,7 +61,7 @@ namespace UnityEngine
 
     public class AssetBundle
     {
-        string[] mScenes;
+        internal string[] mScenes;
 
         public static AssetBundleCreateRequest LoadFromFileAsync(string path)
         {
@@ -71,11 +71,11 @@ namespace UnityEngine
                 return new AssetBundleCreateRequest();
             }
             var bundle = new AssetBundle { mScenes = File.ReadAllLines(path).Select(l => l.Trim()).ToArray() };
-            SceneManagement.SceneManager.mBundleScenes.AddRange(bundle.mScenes);
+            SceneManagement.SceneManager.mBundles.Add(bundle);
             return new AssetBundleCreateRequest { assetBundle = bundle };
         }
 
-        public void Unload(bool unloadAllLoadedObjects) => SceneManagement.SceneManager.mBundleScenes.RemoveAll(mScenes.Contains);
+        public void Unload(bool unloadAllLoadedObjects) => SceneManagement.SceneManager.mBundles.Remove(this);
     }
 
     public class AssetBundleCreateRequest
@@ -101,14 +101,14 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         public static readonly List<string> buildScenes = new List<string>();
-        internal static readonly List<string> mBundleScenes = new List<string>();
+        internal static readonly List<AssetBundle> mBundles = new List<AssetBundle>();
         static Scene sLoaded;
 
         public static event Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
         public static void LoadScene(int sceneBuildIndex) => Load(buildScenes.ElementAtOrDefault(sceneBuildIndex), "#" + sceneBuildIndex);
 
-        public static void LoadScene(string sceneName) => Load(buildScenes.Concat(mBundleScenes).FirstOrDefault(n => Matches(n, sceneName)), sceneName);
+        public static void LoadScene(string sceneName) => Load(buildScenes.Concat(mBundles.SelectMany(b => b.mScenes)).FirstOrDefault(n => Matches(n, sceneName)), sceneName);
 
         static void Load(string found, string asked)
         {
