@@ -162,7 +162,6 @@ public class BlendEmpty : MonoBehaviour
     {
         Debug.Log("LoadScene:" + bundlePath + "," + sceneName);
 
-        Scene[] scenes = SceneManager.GetAllScenes();
         if (mAssetBundle != null)
         {
             mAssetBundle.Unload(false);
@@ -173,8 +172,6 @@ public class BlendEmpty : MonoBehaviour
         yield return request;
 
         mAssetBundle = request.assetBundle;
-
-        scenes = SceneManager.GetAllScenes();
 
         SceneManager.LoadScene(sceneName);
     }

@@ -124,7 +124,5 @@ namespace UnityEngine.SceneManagement
         static bool Matches(string a, string b) => string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
 
         public static Scene GetSceneByName(string name) => Matches(sLoaded.name, name) ? sLoaded : new Scene();
-
-        public static Scene[] GetAllScenes() => sLoaded.name == null ? new Scene[0] : new[] { sLoaded };
     }
 }
