@@ -10,7 +10,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class BlendEmpty : MonoBehaviour
 {
-    AndroidJavaClass javaDetector;
+    AndroidJavaClass mJavaRender;
     bool mUseAndroid = true;
     BlendCtrl.SceneConfig mSceneConfig = new BlendCtrl.SceneConfig();
     AssetBundle mAssetBundle;
@@ -86,16 +86,16 @@ public class BlendEmpty : MonoBehaviour
     {
         if (mUseAndroid)
         {
-            javaDetector = new AndroidJavaClass("com.melrorix.animoji.render.unity3d.Unity3dRender");
+            mJavaRender = new AndroidJavaClass("com.melrorix.animoji.render.unity3d.Unity3dRender");
         }
     }
 
     void JavaSendStarted()
     {
-        if (mUseAndroid && javaDetector != null)
+        if (mUseAndroid && mJavaRender != null)
         {
             Debug.Log("Empty unityStarted");
-            javaDetector.CallStatic("unityStarted");
+            mJavaRender.CallStatic("unityStarted");
         }
     }
 
