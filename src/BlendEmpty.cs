@@ -61,7 +61,7 @@ public class BlendEmpty : MonoBehaviour
     Color ParseColor(string param)
     {
         //"123,255,0" to Color
-        Color c = new Color(1.0f, 1.0f, 1.0f);
+        Color c = Color.white;
         string[] colorparam = param.Split(',');
         // Anything other than exactly three parts leaves the colour white.
         if (colorparam.Length != 3)

@@ -22,6 +22,8 @@ namespace UnityEngine
     {
         public float r, g, b, a;
 
+        public static Color white => new Color(1f, 1f, 1f);
+
         public Color(float r, float g, float b) => (this.r, this.g, this.b, a) = (r, g, b, 1f);
 
         public override string ToString() => FormattableString.Invariant($"RGBA({r:0.###}, {g:0.###}, {b:0.###}, {a})");
